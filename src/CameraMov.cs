@@ -1,0 +1,18 @@
+/*
+ * Each frame moves the camera toward the player at up to 1000 units per second, setting z to 0.
+ */
+using UnityEngine;
+
+public class CameraMov : MonoBehaviour
+{
+    public GameObject player;
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+        base.transform.position = Vector2.MoveTowards(base.transform.position, player.transform.position, 1000f * Time.deltaTime);
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class VasijasBolsas : MonoBehaviour
+{
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+
+    public void DestruirObjeto()
+    {
+        Destroy(this.gameObject);
+    }
+}
