@@ -55,6 +55,7 @@ public class Generador : MonoBehaviour
     prefabsSuelo = scriptGenerico.GetComponent<Generico>().Suelos[escena].getSuelo();
     prefabsDobleAltura = scriptGenerico.GetComponent<Generico>().Suelos[escena].getSueloDoble();
     prefabsSueloCaida = scriptGenerico.GetComponent<Generico>().Suelos[escena].getSueloCaida();
+    crearInicio();
 
     
     if (!scriptGenerico.GetComponent<InfoPlayer>().partidaNueva)
@@ -275,10 +276,21 @@ public class Generador : MonoBehaviour
   }
   private void crearmapa(int numerorand)
   {
-
-
-
-
+    GameObject[] prefabs = prefabsSuelo;
+    tipoUltimo = 1;
+    if (numerorand < -2)
+    {
+      prefabs = prefabsDobleAltura;
+      tipoUltimo = 3;
+    }
+    else if (numerorand < 0)
+    {
+      prefabs = prefabsSueloCaida;
+      tipoUltimo = 2;
+    }
+    int TamantioCopia = ultimo.transform.childCount;
+    ultimo = (GameObject)Instantiate(prefabs[Random.Range(0, prefabs.Length)], new Vector3(ultimo.transform.position.x + TamantioCopia / 2 * 0.7f, -2, 0), Quaternion.identity);
+    ultimo.transform.parent = scriptGenerico.GetComponent<Generico>().PadreSuelo;
   }
 
 
