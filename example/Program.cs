@@ -74,7 +74,7 @@ static class Program
         int dot = target.LastIndexOf('.');
         string owner = target.Substring(0, dot), method = target.Substring(dot + 1);
         Type type = ScriptType(owner);
-        if (type == null && method == "SetActive")
+        if (method == "SetActive" && Engine.Find(owner) != null)
         {
             Object(owner).SetActive(bool.Parse(arg));
             Console.WriteLine("ok");
@@ -94,12 +94,14 @@ static class Program
 
     static void Show(string name)
     {
-        int dot = name.IndexOf('.');
-        Type type = dot > 0 ? ScriptType(name.Substring(0, dot)) : null;
+        string[] path = name.Split('.');
+        // Component.field, or Object.Component.field for one object's script
+        bool ofObject = path.Length > 2 && ScriptType(path[0]) == null;
+        Type type = path.Length > 1 ? ScriptType(path[ofObject ? 1 : 0]) : null;
         if (type != null)
         {
-            object value = Script(type);
-            foreach (string member in name.Substring(dot + 1).Split('.'))
+            object value = ofObject ? Object(path[0]).GetComponent(type) : Script(type);
+            foreach (string member in path.Skip(ofObject ? 2 : 1))
             {
                 Type t = value.GetType();
                 value = t.GetField(member, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.GetValue(value)

@@ -91,7 +91,7 @@ public static class Escenas {
 	#region Prefabs
 	static GameObject Enemigo(string nombre, int nivel, bool volador, Generico generico){
 		GameObject e = Engine.Prefab(Obj(nombre, null, 0, 0, "Padre"));
-		Con<Collider2D>(e, new Vector2(0.8f, 0.8f));
+		if(!volador) Con<Collider2D>(e, new Vector2(0.8f, 0.8f));
 		e.AddComponent<Rigidbody2D>();
 		InfoEnemigo info = e.AddComponent<InfoEnemigo>();
 		info.nivel = nivel;
@@ -104,7 +104,7 @@ public static class Escenas {
 			e.AddComponent<MovEnemigoAir>();
 		}else{
 			MovEnemigo mov = e.AddComponent<MovEnemigo>();
-			mov.sueloCheck = Obj("SueloCheck", e.transform, 0, -0.5f).transform;
+			mov.sueloCheck = Obj("SueloCheck", e.transform, 0, -0.65f).transform;
 			mov.layerTocarSuelo = 1 << CapaSuelo;
 			mov.enemigoEnMovimiento = nivel % 3 == 0;
 		}
