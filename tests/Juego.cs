@@ -34,6 +34,19 @@ public abstract class Juego
 
     protected static int Hijos(string nombre) => O(nombre).transform.childCount;
 
+    /// <summary>Other's collider enters target's trigger, as the engine would deliver it.</summary>
+    protected static void Choca(GameObject target, GameObject other) =>
+        Engine.Trigger(target, other.GetComponent<Collider2D>());
+
+    /// <summary>A copy of the Generador's enemy of that tier, ahead of the player, started.</summary>
+    protected static GameObject Enemigo(int tier)
+    {
+        GameObject e = Object.Instantiate(S<Generador>().prefabEnemigo[tier - 1], new Vector3(15, -0.8f, 0), Quaternion.identity);
+        e.transform.parent = S<Generico>().PadreEnemigos;
+        Engine.Frame();
+        return e;
+    }
+
     /// <summary>A new game past the start panel, running.</summary>
     protected static void Jugar()
     {
