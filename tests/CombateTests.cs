@@ -1,15 +1,14 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class CombateTests : Juego
 {
-    static TextoDano UltimoTexto()
-    {
-        TextoDano ultimo = null;
-        foreach (GameObject g in Engine.Objects)
-            if (g.GetComponent<TextoDano>() is TextoDano t) ultimo = t;
-        return ultimo;
-    }
+    /// <summary>The floating damage numbers, oldest first.</summary>
+    static TextoDano[] Textos() =>
+        Engine.Objects.Select(g => g.GetComponent<TextoDano>()).Where(t => t != null).ToArray();
+
+    static TextoDano UltimoTexto() => Textos().Last();
 
     [Fact]
     public void ElArmaDanaAlEnemigoYElEnemigoAlJugador()
@@ -48,10 +47,9 @@ public class CombateTests : Juego
         S<InfoPlayer>().porcentajeCritico = 100;
         Choca(O("Arma"), enemigo.transform.GetChild(0).gameObject);
         Assert.Equal(60 - 15 * 1.2f, enemigo.vidaActual, 3);
-        TextoDano texto = null;
-        foreach (GameObject g in Engine.Objects)
-            if (g.GetComponent<TextoDano>() is TextoDano t && t.clip.color.g > 0.5f && t.clip.color.b < 0.5f) texto = t;
+        TextoDano texto = Textos().First();
         Assert.Equal("18", texto.clip.text);
+        Assert.True(texto.clip.color.g > 0.5f && texto.clip.color.b < 0.5f);
         Assert.Equal(1.5f, texto.transform.localScale.x);
         Assert.Equal(5, enemigo.GetComponent<Rigidbody2D>().velocity.y, 3);
     }
