@@ -44,7 +44,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
         public bool activeSelf { get; private set; } = true;
         public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public GameObject gameObject => this;
 
         public GameObject(string name = "New Game Object", params Type[] components)
         {
@@ -96,7 +95,6 @@ namespace UnityEngine
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponentInParent<T>() where T : class => gameObject.GetComponentInParent<T>();
     }
 
@@ -136,10 +134,7 @@ namespace UnityEngine
 
     public class RectTransform : Transform { }
 
-    public class Behaviour : Component
-    {
-        public bool enabled = true;
-    }
+    public class Behaviour : Component { }
 
     public class MonoBehaviour : Behaviour
     {

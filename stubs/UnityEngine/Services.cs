@@ -11,7 +11,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.FrameTime;
-        public static float time => (float)Engine.now;
     }
 
     public static class Random

@@ -76,7 +76,6 @@ namespace UnityEngine
     {
         public int value;
         public static implicit operator LayerMask(int value) => new LayerMask { value = value };
-        public static implicit operator int(LayerMask mask) => mask.value;
     }
 
     [AttributeUsage(AttributeTargets.Field)]
