@@ -30,7 +30,7 @@ namespace UnityEngine
         {
             GameObject copy = Engine.Copy(original as GameObject ?? ((Component)(Object)original).gameObject);
             if (place) { copy.transform.position = position; copy.transform.rotation = rotation; }
-            Engine.Started(copy);
+            Engine.Activated(copy);
             return original is GameObject ? (T)(Object)copy : (T)(Object)copy.GetComponent(original.GetType());
         }
     }
