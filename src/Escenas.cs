@@ -81,8 +81,8 @@ public static class Escenas {
 		return Obj(nombre, padre).AddComponent<AudioSource>();
 	}
 
-	static T Con<T>(GameObject go, Vector2 tamano) where T : Collider2D {
-		T c = go.AddComponent<T>();
+	static Collider2D Con(GameObject go, Vector2 tamano){
+		Collider2D c = go.AddComponent<Collider2D>();
 		c.size = tamano;
 		return c;
 	}
@@ -91,13 +91,13 @@ public static class Escenas {
 	#region Prefabs
 	static GameObject Enemigo(string nombre, int nivel, bool volador, Generico generico){
 		GameObject e = Engine.Prefab(Obj(nombre, null, 0, 0, "Padre"));
-		if(!volador) Con<Collider2D>(e, new Vector2(0.8f, 0.8f));
+		if(!volador) Con(e, new Vector2(0.8f, 0.8f));
 		e.AddComponent<Rigidbody2D>();
 		InfoEnemigo info = e.AddComponent<InfoEnemigo>();
 		info.nivel = nivel;
 		info.enemigoVolador = volador;
 		info.scriptGenerico = generico;
-		Con<Collider2D>(Obj(volador ? "CuerpoVolador" : "CuerpoEnemigo", e.transform, 0, 0, volador ? "EnemigoVolador" : "Enemigo"), new Vector2(0.8f, 0.8f));
+		Con(Obj(volador ? "CuerpoVolador" : "CuerpoEnemigo", e.transform, 0, 0, volador ? "EnemigoVolador" : "Enemigo"), new Vector2(0.8f, 0.8f));
 		info.barraVida = Obj("BarraVidaEnemigo", e.transform, 0, 0.7f);
 		info.barraVida.AddComponent<tk2dClippedSprite>();
 		if(volador){
@@ -114,7 +114,7 @@ public static class Escenas {
 	static GameObject Moneda(string nombre, Transform padre = null){
 		GameObject m = Obj(nombre, padre, 0, 0, nombre);
 		m.AddComponent<Rigidbody2D>();
-		Con<Collider2D>(m, new Vector2(0.3f, 0.3f));
+		Con(m, new Vector2(0.3f, 0.3f));
 		m.AddComponent<AudioSource>().clip = Sonido("moneda");
 		m.AddComponent<Moneda>();
 		return m;
@@ -123,7 +123,7 @@ public static class Escenas {
 	static GameObject Suelo(string nombre, int tramos){
 		GameObject s = Engine.Prefab(Obj(nombre, null, 0, 0, "Suelo"));
 		s.layer = CapaSuelo;
-		Con<Collider2D>(s, new Vector2(tramos / 2 * 0.7f, 1f));
+		Con(s, new Vector2(tramos / 2 * 0.7f, 1f));
 		for(int i = 0; i < tramos; i++){
 			ConSprite("Tramo" + i, s.transform).transform.localPosition = new Vector3(i * 0.35f, 0, 0);
 		}
@@ -299,11 +299,11 @@ public static class Escenas {
 
 		//Player
 		GameObject player = Obj("Player", null, 0, 0.8f, "Player");
-		Con<Collider2D>(player, new Vector2(0.6f, 1.2f));
+		Con(player, new Vector2(0.6f, 1.2f));
 		PlayerControllers controllers = player.AddComponent<PlayerControllers>();
 		GameObject arma = ConSprite("Arma", player.transform);
 		arma.AddComponent<AtacarEnemigo>();
-		Con<Collider2D>(arma, new Vector2(0.6f, 0.6f));
+		Con(arma, new Vector2(0.6f, 0.6f));
 		BolaFuego lanzador = Obj("LanzadorBola", player.transform).AddComponent<BolaFuego>();
 		lanzador.tiempo = 5;
 		lanzador.PuntoBolaDeFuego = Obj("PuntoBolaDeFuego");
@@ -354,7 +354,7 @@ public static class Escenas {
 		objetosSystem.pinchos = Prefabs("Pinchos", "PinchosLargos", "PinchosAltos");
 		foreach(GameObject pinchos in objetosSystem.pinchos){
 			pinchos.tag = "Pinchos";
-			Con<Collider2D>(pinchos, new Vector2(0.8f, 0.4f));
+			Con(pinchos, new Vector2(0.8f, 0.4f));
 		}
 		objetosSystem.player = player;
 		objetosSystem.padreOBJ = padreOBJ;
@@ -368,7 +368,7 @@ public static class Escenas {
 		arboles.scriptGenerico = generico;
 
 		//Triggers
-		Con<Collider2D>(Obj("PosMonedas", null, -5, 4, "PosMonedas"), new Vector2(0.5f, 0.5f));
+		Con(Obj("PosMonedas", null, -5, 4, "PosMonedas"), new Vector2(0.5f, 0.5f));
 		Obj("Reset", null, 300, 0).AddComponent<Reset>().scriptGenerico = generico;
 		Obj("Eliminar", null, -16, 0).AddComponent<Eliminar>();
 

@@ -28,10 +28,10 @@ namespace UnityEngine
 
         static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, bool place) where T : Object
         {
-            GameObject copy = Engine.Copy(original as GameObject ?? ((Component)(Object)original).gameObject);
+            GameObject copy = Engine.Copy((GameObject)(Object)original);
             if (place) { copy.transform.position = position; copy.transform.rotation = rotation; }
             Engine.Activated(copy);
-            return original is GameObject ? (T)(Object)copy : (T)(Object)copy.GetComponent(original.GetType());
+            return (T)(Object)copy;
         }
     }
 
