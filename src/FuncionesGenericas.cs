@@ -9,6 +9,8 @@ public class FuncionesGenericas : MonoBehaviour {
 	public bool rugido;
 	//Turnos que tarda en recargarse el rugido
 	public float tiempoRugido;
+	//Turnos de la escena, antes de los objetos
+	public float tiempoRugidoEscena;
 	public float[] tresVelocidades;
 	public GameObject magiaPlayer;
 	public GameObject rugidoPlayer;
@@ -25,6 +27,10 @@ public class FuncionesGenericas : MonoBehaviour {
 	public Text textoVelocidad;
 	public Text textoPocionesVida;
 	public Text textoPocionesMana;
+
+	void Awake(){
+		tiempoRugidoEscena = tiempoRugido;
+	}
 
 	public void reproducirSonido(int i){
 		audioSonidos.PlayOneShot(sonidos[i], 1f);

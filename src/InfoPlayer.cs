@@ -344,6 +344,8 @@ public class InfoPlayer : MonoBehaviour {
 			consumoMagia = atributoBase[nivel].consumoMagia;
 			regeneracionMana = (atributoBase[nivel].regeneracionMana) + regeneracionManaJugador;
 		}
+		vida = atributoBase[nivel <= 10 ? nivel - 1 : nivel].vida;
+		cargarAtributosArmas();
 	}
 
 	public void resetstat(){
@@ -351,6 +353,7 @@ public class InfoPlayer : MonoBehaviour {
 	}
 
 	public void cargarAtributosArmas(){
+		GetComponent<FuncionesGenericas>().tiempoRugido = GetComponent<FuncionesGenericas>().tiempoRugidoEscena;
 		//Recorre los atributos del arma principal y los añade a los atributos del jugador
 		for (int i = 0; i < ScriptsObjetosInventario.GetComponent<ObjetosInv>().BuscarObj(idArmaPrincipal).atributo.Length; i ++) {
 			switch(ScriptsObjetosInventario.GetComponent<ObjetosInv>().BuscarObj(idArmaPrincipal).atributo[i].atributo){

@@ -482,8 +482,7 @@ public class Jefes : MonoBehaviour
     }
 
     /// <summary>
-    /// muertoBoss is read when the coroutine starts, before the wait, so a boss killed later in
-    /// that wait still gets its turn.
+    /// muertoBoss is read before and after the wait, so a boss killed in that wait gets no turn.
     /// </summary>
     private IEnumerator EsperarTurno(float waitTime)
     {
@@ -495,7 +494,10 @@ public class Jefes : MonoBehaviour
                 UIParaBloquear[i].SetActive(value: false);
             }
             yield return new WaitForSeconds(waitTime);
-            GestionarCombateBoss();
+            if (!muertoBoss)
+            {
+                GestionarCombateBoss();
+            }
         }
     }
 
@@ -627,7 +629,7 @@ public class Jefes : MonoBehaviour
     {
         if (!turnoboss)
         {
-            if (ObjInv.BuscarObj(infoPlayerScript.idArmaPrincipal).esBaston)
+            if (ObjInv.BuscarObj(infoPlayerScript.idArmaPrincipal).esBaston && generico.GetComponent<InfoPlayer>().manaActual >= 4f)
             {
                 if (turnobola > 1)
                 {
@@ -812,7 +814,7 @@ public class Jefes : MonoBehaviour
     }
 
     /// <summary>
-    /// muertoBoss stops boss turns that have not started, and bossActivado stops the clearing in
+    /// muertoBoss stops boss turns still to come, and bossActivado stops the clearing in
     /// Update.
     /// </summary>
     public void MorirBoss()

@@ -24,7 +24,7 @@ public class MovEnemigoAir : MonoBehaviour {
 				posraton =  Camera.main.ScreenToWorldPoint(Input.GetTouch(itocuh).position );
 				RaycastHit2D hitInfo = Physics2D.Raycast(posraton, Vector2.zero);
 				
-				if(hitInfo.collider != null && hitInfo.collider.tag == "EnemigoVolador"){
+				if(hitInfo.collider != null && hitInfo.collider.tag == "EnemigoVolador" && hitInfo.collider.transform.parent == transform){
 					float auxAtaque = Random.Range(ataque*0.8f,ataque*1.2f);
 					GetComponent<InfoEnemigo>().RestarVida(auxAtaque,1);
 					transform.GetComponent<Rigidbody2D>().AddForce(Vector2.right*150);	

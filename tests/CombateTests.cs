@@ -129,6 +129,20 @@ public class CombateTests : Juego
     }
 
     [Fact]
+    public void TocarAUnVoladorNoDanaALosDemas()
+    {
+        Jugar();
+        GameObject volador = S<Generador>().prefabEnemigoenMovimiento;
+        Object.Instantiate(volador, new Vector3(15, 0.92f, 0), Quaternion.identity);
+        InfoEnemigo otro = Object.Instantiate(volador, new Vector3(18, 0.92f, 0), Quaternion.identity).GetComponent<InfoEnemigo>();
+        Engine.Frame();
+        Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(15, 0.92f) });
+        Engine.Frame();
+        Input.touches.Clear();
+        Assert.Equal(60, otro.vidaActual);
+    }
+
+    [Fact]
     public void ConBastonSaleUnaBolaDeFuegoEnCadaIntervalo()
     {
         Jugar();

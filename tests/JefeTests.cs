@@ -118,6 +118,18 @@ public class JefeTests : Juego
     }
 
     [Fact]
+    public void UnHechizoSinManaNoCuentaParaLaBolaDeFuego()
+    {
+        Jefes jefes = Combate();
+        S<InfoPlayer>().idArmaPrincipal = "Baston";
+        S<InfoPlayer>().manaActual = 3;
+        for (int accion = 0; accion < 3; accion++) jefes.AtaqueMagicoalBoss();
+        Engine.Run(0.32f);
+        Assert.False(O("BolaDeFuego").activeSelf);
+        Assert.Equal(300, jefes.statsBoss.vidaActual);
+    }
+
+    [Fact]
     public void ElJefeSeCuraPorDebajoDelUmbralSinPasarDeSuVidaTotal()
     {
         Jefes jefes = Combate();
@@ -171,6 +183,18 @@ public class JefeTests : Juego
         Assert.True(O("Yuhu").activeSelf);
         Assert.True(O("BotonSiguienteNivel").activeSelf);
         Assert.Contains("yuhu", O("Musica").GetComponent<AudioSource>().played);
+    }
+
+    [Fact]
+    public void UnJefeMuertoEnLaEsperaNoJuegaSuTurno()
+    {
+        Jefes jefes = Combate();
+        jefes.statsBoss.vidaActual = 5;
+        jefes.AtaqueFisicoalBoss();
+        Engine.Run(2.02f);
+        Assert.False(O("CuerpoJefe").activeInHierarchy);
+        Engine.Run(4);
+        Assert.Equal(100, S<InfoPlayer>().vidaActual);
     }
 
     [Fact]

@@ -110,7 +110,8 @@ public class PartidaGuardadaTests : Juego
         botones.AtaqueFisico();
         S<FuncionesGenericas>().escarabajo = true;
         botones.SalirAtributos();
-        Assert.Equal(16 + 4, info.ataque);
+        Assert.Equal((16 + 4) * 1.25f * 1.05f, info.ataque, 3);
+        Assert.Equal(info.atributoBase[2].defensa * 1.1f * 1.1f * 1.05f, info.defensa, 3);
         Assert.False(O("PanelAtributos").activeSelf);
         Assert.True(S<Generico>().gameState);
         Assert.False(S<FuncionesGenericas>().escarabajo);

@@ -147,6 +147,20 @@ public class TiendaTests : Juego
     }
 
     [Fact]
+    public void ElLibroAcortaElRugidoDesdeElValorDeLaEscenaEnCadaCalculo()
+    {
+        Jugar();
+        InfoPlayer info = S<InfoPlayer>();
+        info.idArmaSecundaria = "Libro";
+        info.restaurarAtributos();
+        info.restaurarAtributos();
+        Assert.Equal(4, S<FuncionesGenericas>().tiempoRugido, 3);
+        info.idArmaSecundaria = "EscudoMadera";
+        info.restaurarAtributos();
+        Assert.Equal(5, S<FuncionesGenericas>().tiempoRugido);
+    }
+
+    [Fact]
     public void AtributosNivelLeeLaEntradaAnteriorHastaDiezYLaPropiaDespues()
     {
         Jugar();
