@@ -256,10 +256,13 @@ public static class Escenas {
 		AudioSource musica = Fuente("Musica", null);
 		musica.clip = Sonido("musicaIntro");
 		Intro intro = Obj("Intro").AddComponent<Intro>();
-		Story story = CrearHistoria("Historia", canvas, true, musica,
+		Story story = CrearHistoria("Historia", canvas, false, musica,
 			new[] { "Hace mucho tiempo, un reino vivia en paz.", "Hasta que los monstruos llegaron del bosque.", "Un heroe tomo su espada y echo a correr." },
 			new[] { "Long ago, a kingdom lived in peace.", "Until the monsters came out of the forest.", "A hero took up his sword and started to run." });
 		story.introScript = intro;
+		intro.historia = story.gameObject;
+		Boton("BotonESP", canvas);
+		Boton("BotonENG", canvas);
 	}
 
 	static void CrearNivel(){

@@ -3,6 +3,14 @@ using UnityEngine.SceneManagement;
 
 public class Intro : MonoBehaviour {
 
+	public GameObject historia;
+
+	//Los dos botones de idioma: "ESP" o "ENG", y empieza la historia en ese idioma
+	public void ElegirIdioma(string idioma){
+		VariablesGenerales.idioma = idioma;
+		historia.SetActive(true);
+	}
+
 	//Primera partida en este equipo: aun no hay ajustes de sonido ni musica
 	public void PrimeraPartida(){
 		PlayerPrefs.SetString("Sonido", "true");

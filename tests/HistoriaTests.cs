@@ -3,10 +3,22 @@ using Xunit;
 
 public class HistoriaTests : Juego
 {
+    /// <summary>The Intro scene, its language button pressed, then that many seconds.</summary>
+    static void Elegir(string idioma, float segundos)
+    {
+        Abrir("Intro");
+        S<Intro>().ElegirIdioma(idioma);
+        Engine.Run(segundos);
+    }
+
     [Fact]
     public void LaHistoriaSeEscribeLetraALetraEnEspanol()
     {
-        Abrir("Intro", 0.5f);
+        VariablesGenerales.idioma = "ENG";
+        Abrir("Intro", 1);
+        Assert.False(O("Historia").activeSelf);
+        S<Intro>().ElegirIdioma("ESP");
+        Engine.Run(0.5f);
         Assert.Equal("Hace much", Texto("HistoriaTexto"));
         Assert.True(O("HistoriaImagen0").activeSelf);
         Engine.Run(4);
@@ -18,15 +30,14 @@ public class HistoriaTests : Juego
     [Fact]
     public void LaHistoriaEnInglesUsaSusFrases()
     {
-        VariablesGenerales.idioma = "ENG";
-        Abrir("Intro", 0.5f);
+        Elegir("ENG", 0.5f);
         Assert.Equal("Long ago,", Texto("HistoriaTexto"));
     }
 
     [Fact]
     public void LaPrimeraVezLaHistoriaEmpiezaLaPartidaConSonidoYMusica()
     {
-        Abrir("Intro", 20);
+        Elegir("ESP", 20);
         Assert.Equal("Level1", Engine.SceneName);
         Assert.Equal("true", PlayerPrefs.GetString("Sonido"));
         Assert.Equal("true", PlayerPrefs.GetString("Musica"));
@@ -42,8 +53,7 @@ public class HistoriaTests : Juego
         PlayerPrefs.SetInt("NuevaPartida", 0);
         PlayerPrefs.SetString("Sonido", "false");
         PlayerPrefs.SetInt("monedas", 99);
-        VariablesGenerales.idioma = "ENG";
-        Abrir("Intro", 20);
+        Elegir("ENG", 20);
         Assert.Equal("Level1", Engine.SceneName);
         Assert.Equal("false", PlayerPrefs.GetString("Sonido"));
         Assert.Equal("ENG", PlayerPrefs.GetString("Idioma"));
