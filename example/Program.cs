@@ -55,7 +55,7 @@ static class Program
                 Show(string.Join(" ", w.Skip(1)));
                 break;
             default:
-                throw new Exception("commands: wait S, press Component.Method [arg], press Name.SetActive true|false, hit Object Other, tap Object, show Name, show Component.field");
+                throw new Exception("commands: wait S, press Component.Method [arg], press Name.SetActive true|false, press Name.isOn true|false, hit Object Other, tap Object, show Name, show Component.field");
         }
     }
 
@@ -77,6 +77,12 @@ static class Program
         if (method == "SetActive" && Engine.Find(owner) != null)
         {
             Object(owner).SetActive(bool.Parse(arg));
+            Console.WriteLine("ok");
+            return;
+        }
+        if (method == "isOn" && Engine.Find(owner)?.GetComponent<Toggle>() is Toggle toggle)
+        {
+            toggle.isOn = bool.Parse(arg);
             Console.WriteLine("ok");
             return;
         }

@@ -377,11 +377,13 @@ public static class Escenas {
 
 		//HUD
 		GameObject hud = UI("HUD", canvas);
-		HeadUI head = UI("DistanciaUI", hud.transform).AddComponent<HeadUI>();
+		//Lo de la carrera, que el jefe oculta
+		GameObject carrera = UI("HUDCarrera", hud.transform);
+		HeadUI head = UI("DistanciaUI", carrera.transform).AddComponent<HeadUI>();
 		head.player = player;
 		head.headUI = (RectTransform)Imagen("Cabeza", head.transform).transform;
 		head.amountDistance = Imagen("BarraDistancia", head.transform).GetComponent<Image>();
-		Texto("TextoDistancia", hud.transform).AddComponent<mostrartexto>().player = player;
+		Texto("TextoDistancia", carrera.transform).AddComponent<mostrartexto>().player = player;
 		generico.InfoPlayerUI = new Generico.InterfazPlayer {
 			Player = player,
 			posicionPersonaje = player.transform.position,
@@ -394,11 +396,11 @@ public static class Escenas {
 			textoLlaves = Texto("TextoLlaves", hud.transform),
 			textoPuntos = Texto("TextoPuntos", hud.transform),
 		};
-		funciones.textoVelocidad = Texto("TextoVelocidad", hud.transform).GetComponent<Text>();
+		funciones.textoVelocidad = Texto("TextoVelocidad", carrera.transform).GetComponent<Text>();
 		funciones.textoPocionesVida = Texto("TextoPocionesVida", hud.transform, "0").GetComponent<Text>();
 		funciones.textoPocionesMana = Texto("TextoPocionesMana", hud.transform, "0").GetComponent<Text>();
-		Text textoTienda = Texto("TextoTienda", hud.transform).GetComponent<Text>();
-		Text textoInventario = Texto("TextoInventario", hud.transform).GetComponent<Text>();
+		Text textoTienda = Texto("TextoTienda", carrera.transform).GetComponent<Text>();
+		Text textoInventario = Texto("TextoInventario", carrera.transform).GetComponent<Text>();
 
 		//Panel de inicio
 		infoPlayer.iniciarPartida = UI("PanelIniciarPartida", canvas, false);
@@ -471,7 +473,7 @@ public static class Escenas {
 		jefes.barreraVisual = true;
 		jefes.barraVida = Obj("BarraVidaJefe", jefes.jefe.transform, 0, 1.5f);
 		jefes.barraVida.AddComponent<tk2dClippedSprite>();
-		jefes.UIOcultar = hud;
+		jefes.UIOcultar = carrera;
 		jefes.UIMostrar = uiJefe;
 		jefes.UIParaBloquear = new[] { Boton("BotonAtaqueFisico", uiJefe.transform), Boton("BotonAtaqueMagico", uiJefe.transform) };
 		jefes.UIRugido = Boton("BotonRugido", uiJefe.transform);

@@ -32,7 +32,8 @@ public class JefeTests : Juego
         Assert.True(O("CuerpoJefe").activeInHierarchy);
         Assert.Equal(6, O("Jefe").transform.position.x);
         Assert.Equal(0, Globales.speed);
-        Assert.False(O("HUD").activeSelf);
+        Assert.False(O("HUDCarrera").activeSelf);
+        Assert.True(O("TextoBarraVida").activeInHierarchy);
         Assert.True(O("UIJefe").activeSelf);
         Assert.Equal("musicaJefe", O("Musica").GetComponent<AudioSource>().clip.name);
     }
