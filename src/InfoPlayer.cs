@@ -317,6 +317,7 @@ public class InfoPlayer : MonoBehaviour {
 
 	public void RestaurarAtributosJugador(){
 		if(nivel <= 10){
+			vida = atributoBase[nivel - 1].vida;
 			mana = (atributoBase[nivel - 1].mana) + manaJugador;
 			if(manaActual > mana){
 				manaActual = mana;
@@ -331,6 +332,7 @@ public class InfoPlayer : MonoBehaviour {
 			regeneracionMana = (atributoBase[nivel - 1].regeneracionMana) + regeneracionManaJugador;
 		}
 		else{
+			vida = atributoBase[nivel].vida;
 			mana = (atributoBase[nivel].mana) + manaJugador;
 			if(manaActual > mana){
 				manaActual = mana;
@@ -344,7 +346,6 @@ public class InfoPlayer : MonoBehaviour {
 			consumoMagia = atributoBase[nivel].consumoMagia;
 			regeneracionMana = (atributoBase[nivel].regeneracionMana) + regeneracionManaJugador;
 		}
-		vida = atributoBase[nivel <= 10 ? nivel - 1 : nivel].vida;
 		cargarAtributosArmas();
 	}
 
