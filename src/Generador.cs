@@ -101,7 +101,10 @@ public class Generador : MonoBehaviour
     }
     else
     {
-      StopAllCoroutines();
+      StopCoroutine("Enemigos");
+      StopCoroutine("SueloNivel1");
+      StopCoroutine("EnemigosenMovimiento");
+      StopCoroutine("EnemigoActualMenosUno");
 
       check = true;
       checkSuelo = true;

@@ -51,8 +51,9 @@ public class InfoEnemigo : MonoBehaviour {
 		}
 
 		if(vidaActual-restar <= 0){
+			if(vidaActual > 0)
+				StartCoroutine(EsperarMorir());
 			vidaActual = 0;
-			StartCoroutine(EsperarMorir());
 		}else{
 			vidaActual -= restar;
 		}

@@ -515,7 +515,7 @@ public class InfoPlayer : MonoBehaviour {
 	}
 
 	public void RestarVidaMagico(float ataque){	
-		ataque = ataque - (int)defensa;
+		ataque = ataque - (int)defensaMagica;
 		if(ataque < 1){
 			ataque = 1;
 		}

@@ -535,12 +535,12 @@ public class Jefes : MonoBehaviour
 
     /// <summary>
     /// Follows the same steps and timing as ProvocarDanoFisico, with the magical wait and attack
-    /// value.
+    /// value against the player's magical defence.
     /// </summary>
     private IEnumerator ProvocarDanoMagico(float waitTime, float dano)
     {
         float ataque = dano;
-        ataque -= (int)generico.GetComponent<InfoPlayer>().defensa;
+        ataque -= (int)generico.GetComponent<InfoPlayer>().defensaMagica;
         if (ataque < 1f)
         {
             ataque = 1f;
@@ -803,10 +803,14 @@ public class Jefes : MonoBehaviour
         {
             gameObject.GetComponent<TextoDano>().cambiarColorTexto(Color.white);
         }
-        // A lethal hit goes straight to MorirBoss; life is not lowered and the bar is not redrawn.
+        // The first lethal hit goes straight to MorirBoss; life is not lowered and the bar is not
+        // redrawn.
         if (statsBoss.vidaActual - restar <= 0f)
         {
-            MorirBoss();
+            if (!muertoBoss)
+            {
+                MorirBoss();
+            }
             return;
         }
         statsBoss.vidaActual -= restar;

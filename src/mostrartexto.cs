@@ -21,6 +21,6 @@ public class mostrartexto : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	    if(scriptGenerico.GetComponent<Generico>().gameState)
-	    GetComponent<Text>().text = string.Format("{0000}", player.transform.position.x.ToString());
+	    GetComponent<Text>().text = string.Format("{0:0000}", player.transform.position.x);
 	}
 }

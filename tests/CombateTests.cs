@@ -65,10 +65,11 @@ public class CombateTests : Juego
         Assert.Equal(99, info.vidaActual);
         Assert.Equal("Bloqueado \n1", UltimoTexto().clip.text);
         VariablesGenerales.idioma = "ENG";
+        info.defensa = 0;
+        info.defensaMagica = 50;
         info.RestarVidaMagico(8);
         Assert.Equal(98, info.vidaActual);
         Assert.Equal("Blocked \n1", UltimoTexto().clip.text);
-        info.defensa = 0;
         info.RestarVidaFisico(500);
         Assert.Equal(0, info.vidaActual);
         Assert.Equal("0 / 100", Texto("TextoBarraVida"));
@@ -80,6 +81,7 @@ public class CombateTests : Juego
         Jugar();
         S<InfoPlayer>().porcentajeCritico = 0;
         GameObject enemigo = Enemigo(1);
+        Choca(O("Arma"), enemigo.transform.GetChild(0).gameObject);
         Choca(O("Arma"), enemigo.transform.GetChild(0).gameObject);
         Engine.Run(0.3f);
         Assert.False(enemigo);

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -131,6 +132,20 @@ public class JefeTests : Juego
     }
 
     [Fact]
+    public void ElAtaqueMagicoDelJefeChocaConLaDefensaMagica()
+    {
+        Jefes jefes = Combate();
+        InfoPlayer info = S<InfoPlayer>();
+        info.defensa = 1000;
+        info.defensaMagica = 0;
+        jefes.statsBoss.porceCriticoMagico = 0;
+        var triggers = O("CuerpoJefe").GetComponent<Animator>().triggers;
+        while (!triggers.Contains("AtaqueMagico")) jefes.GestionarCombateBoss();
+        Engine.Run(5);
+        Assert.Equal(100 - triggers.Count(t => t == "AtaqueFisico") - 35, info.vidaActual);
+    }
+
+    [Fact]
     public void ElJefeSeCuraPorDebajoDelUmbralSinPasarDeSuVidaTotal()
     {
         Jefes jefes = Combate();
@@ -172,6 +187,7 @@ public class JefeTests : Juego
         Jefes jefes = Combate();
         jefes.statsBoss.vidaActual = 5;
         jefes.RestarVidaAlJefe(100, 1);
+        jefes.RestarVidaAlJefe(100, 2);
         Assert.Equal(5, jefes.statsBoss.vidaActual);
         Assert.Equal(500, S<InfoPlayer>().experiencia);
         Assert.Equal(500, PlayerPrefs.GetFloat("experiencia"));

@@ -91,6 +91,11 @@ public class MundoTests : Juego
         Assert.Equal(4, Globales.speed);
         Assert.Equal(3f, player.transform.position.x);
         Assert.Equal(0.8f, player.transform.position.y);
+
+        S<Jefes>().ActivarJefe();
+        Choca(O("Generador"), player);
+        Engine.Run(1.02f);
+        Assert.Equal(6f, player.transform.position.x);
     }
 
     [Fact]

@@ -164,7 +164,7 @@ public class MenuYHudTests : Juego
         Engine.Frame();
         Assert.Equal(66 * 335 / 6600f - 50, O("Cabeza").transform.localPosition.x, 3);
         Assert.Equal(0.01f, O("BarraDistancia").GetComponent<Image>().fillAmount, 4);
-        Assert.Equal("66", Texto("TextoDistancia"));
+        Assert.Equal("0066", Texto("TextoDistancia"));
         Assert.Equal(20, O("Main Camera").transform.position.x, 3);
 
         S<Generico>().PocionesVida = 2;

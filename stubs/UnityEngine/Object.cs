@@ -141,9 +141,13 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-        public Coroutine StartCoroutine(string methodName) =>
-            StartCoroutine((IEnumerator)Engine.Call(this, methodName));
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
+        public Coroutine StartCoroutine(string methodName)
+        {
+            Coroutine c = StartCoroutine((IEnumerator)Engine.Call(this, methodName));
+            c.name = methodName;
+            return c;
+        }
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, methodName);
         public void Invoke(string methodName, float time) => StartCoroutine(Later(methodName, time));
 
         IEnumerator Later(string methodName, float time)
@@ -157,6 +161,7 @@ namespace UnityEngine
     {
         internal IEnumerator routine;
         internal MonoBehaviour owner;
+        internal string name;
         internal double wakeAt;
         internal int wakeFrame;
         internal bool done;
