@@ -13,6 +13,6 @@ public class CameraMov : MonoBehaviour
 
     private void Update()
     {
-        base.transform.position = Vector2.MoveTowards(base.transform.position, player.transform.position, 1000f * Time.deltaTime);
+        transform.position = Vector2.MoveTowards(transform.position, player.transform.position, 1000f * Time.deltaTime);
     }
 }

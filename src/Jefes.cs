@@ -178,14 +178,14 @@ public class Jefes : MonoBehaviour
             {
                 for (int i = 0; i < padreOBJ.transform.childCount; i++)
                 {
-                    UnityEngine.Object.Destroy(padreOBJ.transform.GetChild(i).gameObject);
+                    Destroy(padreOBJ.transform.GetChild(i).gameObject);
                 }
             }
             if (padreEnemigos.transform.childCount != 0)
             {
                 for (int j = 0; j < padreEnemigos.transform.childCount; j++)
                 {
-                    UnityEngine.Object.Destroy(padreEnemigos.transform.GetChild(j).gameObject);
+                    Destroy(padreEnemigos.transform.GetChild(j).gameObject);
                 }
             }
         }
@@ -236,27 +236,27 @@ public class Jefes : MonoBehaviour
         {
             for (int i = 0; i < padreOBJ.transform.childCount; i++)
             {
-                UnityEngine.Object.Destroy(padreOBJ.transform.GetChild(i).gameObject);
+                Destroy(padreOBJ.transform.GetChild(i).gameObject);
             }
         }
         if (padreEnemigos.transform.childCount != 0)
         {
             for (int j = 0; j < padreEnemigos.transform.childCount; j++)
             {
-                UnityEngine.Object.Destroy(padreEnemigos.transform.GetChild(j).gameObject);
+                Destroy(padreEnemigos.transform.GetChild(j).gameObject);
             }
         }
         bossActivado = true;
         // Puts the boss 6 units ahead of the player, at y and z of 0.
-        base.transform.position = new Vector3(player.transform.position.x + 6f, 0f, 0f);
-        jefe.SetActive(value: true);
+        transform.position = new Vector3(player.transform.position.x + 6f, 0f, 0f);
+        jefe.SetActive(true);
         turnoboss = true;
         StartCoroutine(waitTurnoBossFalse());
         // Speed 0 stops scrolling for the whole fight; MorirBoss restores it.
         Globales.speed = 0f;
         funcionesGenericas.ActualizarTextoVelocidad();
-        UIOcultar.SetActive(value: false);
-        UIMostrar.SetActive(value: true);
+        UIOcultar.SetActive(false);
+        UIMostrar.SetActive(true);
         audioS.clip = musicBoss;
         audioS.Play();
     }
@@ -289,7 +289,7 @@ public class Jefes : MonoBehaviour
         {
             // A roll between -15 and 15. Without a barrier, below -5 is physical, above 5 is
             // magical and the middle band raises the barrier, about one third each.
-            float num = UnityEngine.Random.Range(-15f, 15f);
+            float tirada = UnityEngine.Random.Range(-15f, 15f);
             if (defensaBarrera)
             {
                 // Checked before attacking, so on the turn the barrier drops the boss still
@@ -319,7 +319,7 @@ public class Jefes : MonoBehaviour
                 }
                 // With the barrier up, the roll splits evenly at 0 between physical and magical
                 // attacks.
-                if (num < 0f)
+                if (tirada < 0f)
                 {
                     audioSource.PlayOneShot(audios[2], 1f);
                     animBoss.SetTrigger("AtaqueFisico");
@@ -348,7 +348,7 @@ public class Jefes : MonoBehaviour
                     }
                 }
             }
-            else if (num < -5f)
+            else if (tirada < -5f)
             {
                 audioSource.PlayOneShot(audios[2], 1f);
                 animBoss.SetTrigger("AtaqueFisico");
@@ -361,7 +361,7 @@ public class Jefes : MonoBehaviour
                     StartCoroutine(ProvocarDanoFisico(tiempoEsperaAtaque[1], statsBoss.ataque));
                 }
             }
-            else if (num > 5f)
+            else if (tirada > 5f)
             {
                 audioSource.PlayOneShot(audios[3], 1f);
                 animBoss.SetTrigger("AtaqueMagico");
@@ -380,7 +380,7 @@ public class Jefes : MonoBehaviour
                 audioSource.PlayOneShot(audios[0], 1f);
                 if (barreraVisual)
                 {
-                    Barrera.SetActive(value: true);
+                    Barrera.SetActive(true);
                 }
                 // ActivarBarreraDelBoss ends this turn after the barrier animation instead of a
                 // damage coroutine.
@@ -413,7 +413,7 @@ public class Jefes : MonoBehaviour
     public void DesactivarBarrera()
     {
         Debug.Log("Desactivar barrera");
-        Barrera.SetActive(value: false);
+        Barrera.SetActive(false);
     }
 
     /// <summary>
@@ -425,9 +425,9 @@ public class Jefes : MonoBehaviour
     {
         for (int i = 0; i < UIParaBloquear.Length; i++)
         {
-            UIParaBloquear[i].SetActive(value: true);
+            UIParaBloquear[i].SetActive(true);
         }
-        UIRugido.SetActive(value: true);
+        UIRugido.SetActive(true);
         // Once the counter reaches the threshold it stops rising, and every later call clears
         // rugido again.
         if (tiempoRugidoActual >= generico.GetComponent<FuncionesGenericas>().tiempoRugido)
@@ -466,7 +466,7 @@ public class Jefes : MonoBehaviour
     /// </summary>
     public void activarBarrera()
     {
-        Barrera.SetActive(value: true);
+        Barrera.SetActive(true);
         turnoboss = false;
         ActivarUI();
     }
@@ -488,10 +488,10 @@ public class Jefes : MonoBehaviour
     {
         if (!muertoBoss)
         {
-            UIRugido.SetActive(value: false);
+            UIRugido.SetActive(false);
             for (int i = 0; i < UIParaBloquear.Length; i++)
             {
-                UIParaBloquear[i].SetActive(value: false);
+                UIParaBloquear[i].SetActive(false);
             }
             yield return new WaitForSeconds(waitTime);
             if (!muertoBoss)
@@ -647,7 +647,7 @@ public class Jefes : MonoBehaviour
             tipoAtaque = 2;
             float manaRestante = generico.GetComponent<InfoPlayer>().manaActual;
             // Places the spell effect at the boss's x position, in front of the scene at z -3.
-            funcionesGenericas.magiaPlayer.transform.position = new Vector3(base.transform.position.x, 1.16f, -3f);
+            funcionesGenericas.magiaPlayer.transform.position = new Vector3(transform.position.x, 1.16f, -3f);
             if (UnityEngine.Random.Range(0, 100) < generico.GetComponent<InfoPlayer>().porcentajeCritico)
             {
                 restar = generico.GetComponent<InfoPlayer>().ataqueCritico * 1.2f;
@@ -663,7 +663,7 @@ public class Jefes : MonoBehaviour
             if (manaRestante >= 4f)
             {
                 funcionesGenericas.lightMain.GetComponent<Light>().intensity = 0.4f;
-                funcionesGenericas.magiaPlayer.SetActive(value: true);
+                funcionesGenericas.magiaPlayer.SetActive(true);
                 manaRestante -= 4f;
                 generico.GetComponent<InfoPlayer>().manaActual = manaRestante;
                 generico.GetComponent<InfoPlayer>().actualizarBarraMana();
@@ -686,7 +686,7 @@ public class Jefes : MonoBehaviour
     private IEnumerator WaitForMagia()
     {
         yield return new WaitForSeconds(0.15f);
-        funcionesGenericas.magiaPlayer.SetActive(value: false);
+        funcionesGenericas.magiaPlayer.SetActive(false);
         funcionesGenericas.lightMain.GetComponent<Light>().intensity = 0.8f;
     }
 
@@ -713,7 +713,7 @@ public class Jefes : MonoBehaviour
             turnoboss = true;
             UIRugido.GetComponent<Image>().fillAmount = 0f;
             funcionesGenericas.lightMain.GetComponent<Light>().intensity = 0.4f;
-            funcionesGenericas.rugidoPlayer.SetActive(value: true);
+            funcionesGenericas.rugidoPlayer.SetActive(true);
             funcionesGenericas.reproducirSonido(0);
             // The roar always hits as a critical, at ataqueCritico raised by 20 percent, against
             // physical defence.
@@ -731,7 +731,7 @@ public class Jefes : MonoBehaviour
     private IEnumerator WaitForRugido()
     {
         yield return new WaitForSeconds(0.56f);
-        funcionesGenericas.rugidoPlayer.SetActive(value: false);
+        funcionesGenericas.rugidoPlayer.SetActive(false);
         funcionesGenericas.lightMain.GetComponent<Light>().intensity = 0.8f;
         RecuperarMana();
     }
@@ -776,32 +776,32 @@ public class Jefes : MonoBehaviour
         {
             restar = 1f;
         }
-        GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(generico.GetComponent<Generico>().todosPrefabs.prefabTextos, new Vector3(base.transform.position.x, base.transform.position.y + 1f, -4f), Quaternion.identity);
+        GameObject objetoTexto = Instantiate(generico.GetComponent<Generico>().todosPrefabs.prefabTextos, new Vector3(transform.position.x, transform.position.y + 1f, -4f), Quaternion.identity);
         // Any result of exactly 1 is labelled as blocked, in Spanish or English by the language
         // setting.
         if (restar == 1f)
         {
             if (VariablesGenerales.idioma.Equals("ESP"))
             {
-                gameObject.GetComponent<TextoDano>().cambiarTexto("Bloqueado \n" + restar.ToString("0"));
+                objetoTexto.GetComponent<TextoDano>().cambiarTexto("Bloqueado \n" + restar.ToString("0"));
             }
             else
             {
-                gameObject.GetComponent<TextoDano>().cambiarTexto("Blocked \n" + restar.ToString("0"));
+                objetoTexto.GetComponent<TextoDano>().cambiarTexto("Blocked \n" + restar.ToString("0"));
             }
         }
         else
         {
-            gameObject.GetComponent<TextoDano>().cambiarTexto(restar.ToString("0.0"));
+            objetoTexto.GetComponent<TextoDano>().cambiarTexto(restar.ToString("0.0"));
         }
         if (AtaqueCritico)
         {
-            gameObject.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
-            gameObject.GetComponent<TextoDano>().cambiarColorTexto(Color.yellow);
+            objetoTexto.transform.localScale = new Vector3(1.5f, 1.5f, 1f);
+            objetoTexto.GetComponent<TextoDano>().cambiarColorTexto(Color.yellow);
         }
         else
         {
-            gameObject.GetComponent<TextoDano>().cambiarColorTexto(Color.white);
+            objetoTexto.GetComponent<TextoDano>().cambiarColorTexto(Color.white);
         }
         // The first lethal hit goes straight to MorirBoss; life is not lowered and the bar is not
         // redrawn.
@@ -829,9 +829,9 @@ public class Jefes : MonoBehaviour
         generico.GetComponent<InfoPlayer>().experiencia += experienciaParaPlayer;
         Globales.speed = funcionesGenericas.tresVelocidades[0];
         funcionesGenericas.ActualizarTextoVelocidad();
-        jefe.SetActive(value: false);
-        UIMostrar.SetActive(value: false);
-        UIOcultar.SetActive(value: true);
+        jefe.SetActive(false);
+        UIMostrar.SetActive(false);
+        UIOcultar.SetActive(true);
         generico.GetComponent<InfoPlayer>().EstablecerAtributos();
         // Saves respawn and enemy progress so a reload starts from these values.
         PlayerPrefs.SetInt("NRespawn", 0);
@@ -846,11 +846,11 @@ public class Jefes : MonoBehaviour
     {
         // Child index 6 of the player must hold the Animator that has the Celebracion trigger.
         player.transform.GetChild(6).gameObject.GetComponent<Animator>().SetTrigger("Celebracion");
-        yuhu.SetActive(value: true);
+        yuhu.SetActive(true);
         audioS.Stop();
         audioS.clip = yuhuMusic;
         audioS.Play();
-        nextLevelButton.SetActive(value: true);
+        nextLevelButton.SetActive(true);
     }
 
     /// <summary>
@@ -873,7 +873,7 @@ public class Jefes : MonoBehaviour
         else
         {
             PlayerPrefs.SetString("Nivel", "Intro");
-            finalStory.SetActive(value: true);
+            finalStory.SetActive(true);
         }
     }
 }
