@@ -117,19 +117,18 @@ public class Generador : MonoBehaviour
   IEnumerator Enemigos()
   {
     int numeroRandom = Random.Range(2, 5);
-    float numerorandom = (float)numeroRandom;
 
-    yield return new WaitForSeconds(numerorandom - 1);
+    yield return new WaitForSeconds(numeroRandom - 1);
     Vector3 posicion = new Vector3(player.transform.position.x + 15, -0.8f, -0.25f);
     enemigoActualGO = Instantiate(prefabEnemigo[enemigoActual - 1], posicion, player.transform.rotation) as GameObject;
     enemigoActualGO.transform.parent = padreEnemigo.transform;
 
-    yield return new WaitForSeconds(numerorandom + 1);
+    yield return new WaitForSeconds(numeroRandom + 1);
     Vector3 posicion3 = new Vector3(player.transform.position.x + 15, -0.8f, -0.25f);
     enemigoActualGO = Instantiate(prefabEnemigo[enemigoActual], posicion3, player.transform.rotation) as GameObject;
     enemigoActualGO.transform.parent = padreEnemigo.transform;
 
-    yield return new WaitForSeconds(numerorandom - 1);
+    yield return new WaitForSeconds(numeroRandom - 1);
 
     numeroRandom = Random.Range(1, 150);
     if (numeroRandom < 40)
@@ -149,8 +148,7 @@ public class Generador : MonoBehaviour
   IEnumerator EnemigosenMovimiento()
   {
     int numeroRandom = Random.Range(10, 15);
-    float numerorandom = (float)numeroRandom;
-    yield return new WaitForSeconds(numerorandom);
+    yield return new WaitForSeconds(numeroRandom);
     Vector3 posicion2 = new Vector3(player.transform.position.x + 15, 0.92f, player.transform.position.z);
     enemigoActualGO = Instantiate(prefabEnemigoenMovimiento, posicion2, player.transform.rotation) as GameObject;
     enemigoActualGO.transform.parent = padreEnemigo.transform;
@@ -161,8 +159,7 @@ public class Generador : MonoBehaviour
   IEnumerator SueloNivel1()
   {
     int numeroRandom = Random.Range(5, 15);
-    float numerorandom = (float)numeroRandom;
-    yield return new WaitForSeconds(numerorandom);
+    yield return new WaitForSeconds(numeroRandom);
     numeroRandom = Random.Range(0, 3);
     Vector3 posicion2 = new Vector3(player.transform.position.x + 10, 0.14f, 0.1f);
     enemigoActualGO = Instantiate(prefabSueloNivel1[numeroRandom], posicion2, player.transform.rotation) as GameObject;
@@ -173,14 +170,13 @@ public class Generador : MonoBehaviour
   IEnumerator EnemigoActualMenosUno()
   {
     int numeroRandom = Random.Range(4, 10);
-    float numerorandom = (float)numeroRandom;
-    yield return new WaitForSeconds(numerorandom);
+    yield return new WaitForSeconds(numeroRandom);
 
     Vector3 posicion = new Vector3(player.transform.position.x + 15, -0.8f, -0.3f);
     enemigoActualGO = Instantiate(prefabEnemigo[enemigoActual - 1], posicion, player.transform.rotation) as GameObject;
     enemigoActualGO.transform.parent = padreEnemigo.transform;
 
-    yield return new WaitForSeconds(numerorandom - 2);
+    yield return new WaitForSeconds(numeroRandom - 2);
 
     numeroRandom = Random.Range(1, 101);
     if (numeroRandom < 50)
