@@ -46,7 +46,7 @@ public class BolaFuego : MonoBehaviour
                 if (!bolaLanzada)
                 {
                     bolaLanzada = true;
-                    StartCoroutine(ProbocarDanoMagico(tiempo));
+                    StartCoroutine(ProvocarDanoMagico(tiempo));
                 }
             }
         }
@@ -61,7 +61,7 @@ public class BolaFuego : MonoBehaviour
         return scriptObjetosInv.BuscarObj(scriptInfoPlayer.idArmaPrincipal).esBaston;
     }
 
-    IEnumerator ProbocarDanoMagico(float waitTime)
+    IEnumerator ProvocarDanoMagico(float waitTime)
     {
         yield return new WaitForSeconds(waitTime);
 
@@ -70,7 +70,7 @@ public class BolaFuego : MonoBehaviour
             if (scriptGenerico.gameState && !scriptFuncionesGenericas.activadoBoss)
             {
                 lanzarBolaFuego();
-                StartCoroutine(ProbocarDanoMagico(tiempo));
+                StartCoroutine(ProvocarDanoMagico(tiempo));
             }
         }
     }

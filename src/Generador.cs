@@ -195,11 +195,11 @@ public class Generador : MonoBehaviour
 
     for (int i = 0; i < 10; i++)
     {
-      int TamantioCopia = 0;
+      int TamanioCopia = 0;
 
-      TamantioCopia = ultimo.transform.childCount; // podemos saber la cantidad de hijos que tiene el objeto
+      TamanioCopia = ultimo.transform.childCount; // podemos saber la cantidad de hijos que tiene el objeto
       int numerorand = UnityEngine.Random.Range(0, prefabsSuelo.Length);
-      ultimo = (GameObject)Instantiate(prefabsSuelo[numerorand], new Vector3(ultimo.transform.position.x + TamantioCopia / 2 * 0.7f, -2, 0), Quaternion.identity);
+      ultimo = (GameObject)Instantiate(prefabsSuelo[numerorand], new Vector3(ultimo.transform.position.x + TamanioCopia / 2 * 0.7f, -2, 0), Quaternion.identity);
       ultimo.transform.parent = scriptGenerico.GetComponent<Generico>().PadreSuelo;
       tipoUltimo = 1;
       cantidadUltimoEnemigo++;
@@ -287,8 +287,8 @@ public class Generador : MonoBehaviour
       prefabs = prefabsSueloCaida;
       tipoUltimo = 2;
     }
-    int TamantioCopia = ultimo.transform.childCount;
-    ultimo = (GameObject)Instantiate(prefabs[Random.Range(0, prefabs.Length)], new Vector3(ultimo.transform.position.x + TamantioCopia / 2 * 0.7f, -2, 0), Quaternion.identity);
+    int TamanioCopia = ultimo.transform.childCount;
+    ultimo = (GameObject)Instantiate(prefabs[Random.Range(0, prefabs.Length)], new Vector3(ultimo.transform.position.x + TamanioCopia / 2 * 0.7f, -2, 0), Quaternion.identity);
     ultimo.transform.parent = scriptGenerico.GetComponent<Generico>().PadreSuelo;
   }
 

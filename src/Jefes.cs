@@ -744,15 +744,15 @@ public class Jefes : MonoBehaviour
     {
         float inicialMana = infoPlayerScript.mana;
         float manaRestante = infoPlayerScript.manaActual;
-        float restar = inicialMana * 0.1f;
-        if (manaRestante + restar > inicialMana)
+        float recuperar = inicialMana * 0.1f;
+        if (manaRestante + recuperar > inicialMana)
         {
             infoPlayerScript.manaActual = inicialMana;
             infoPlayerScript.actualizarBarraMana();
         }
         else if (manaRestante < inicialMana)
         {
-            manaRestante += restar;
+            manaRestante += recuperar;
             infoPlayerScript.manaActual = manaRestante;
             infoPlayerScript.actualizarBarraMana();
         }

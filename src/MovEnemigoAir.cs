@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class MovEnemigoAir : MonoBehaviour {
 	private GameObject Generico;
-	int itocuh;
+	int itouch;
 	float ataque;
 	
 	Vector3 posraton = new Vector3();
@@ -17,11 +17,11 @@ public class MovEnemigoAir : MonoBehaviour {
 
 	void Update () {
 
-		itocuh = 0;
-		while(itocuh < Input.touchCount){
-			if(Input.GetTouch(itocuh).phase == TouchPhase.Began) 
+		itouch = 0;
+		while(itouch < Input.touchCount){
+			if(Input.GetTouch(itouch).phase == TouchPhase.Began) 
 			{    
-				posraton =  Camera.main.ScreenToWorldPoint(Input.GetTouch(itocuh).position );
+				posraton =  Camera.main.ScreenToWorldPoint(Input.GetTouch(itouch).position );
 				RaycastHit2D hitInfo = Physics2D.Raycast(posraton, Vector2.zero);
 				
 				if(hitInfo.collider != null && hitInfo.collider.tag == "EnemigoVolador" && hitInfo.collider.transform.parent == transform){
@@ -30,7 +30,7 @@ public class MovEnemigoAir : MonoBehaviour {
 					transform.GetComponent<Rigidbody2D>().AddForce(Vector2.right*150);	
 				}
 			}
-			itocuh ++;
+			itouch ++;
 		}
 
 
